@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -15,17 +16,22 @@ namespace UnityEngine
             [".ttf"] = () => new Font(),
         };
 
-        /// <summary>Finds the file under Resources/ by its path without extension; null where there is none.</summary>
+        /// <summary>
+        /// Finds the file under Resources/ by its path without extension, in any letter case; null
+        /// where there is none.
+        /// </summary>
         public static Object Load(string path)
         {
-            foreach (var kind in kinds)
-                if (File.Exists(Path.Combine(AppContext.BaseDirectory, "Resources", path + kind.Key)))
-                {
-                    var asset = kind.Value();
-                    asset.name = path;
-                    return asset;
-                }
-            return null;
+            var folder = new DirectoryInfo(Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path)));
+            var file = folder.Exists
+                ? folder.EnumerateFiles(Path.GetFileName(path) + ".*", new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive })
+                    .FirstOrDefault(f => kinds.ContainsKey(f.Extension))
+                : null;
+            if (file == null)
+                return null;
+            var asset = kinds[file.Extension]();
+            asset.name = path;
+            return asset;
         }
 
         public static T Load<T>(string path) where T : Object => Load(path) as T;
