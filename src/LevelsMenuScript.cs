@@ -203,6 +203,7 @@ public class LevelsMenuScript : MonoBehaviour
         // but does nothing.
         if (GUI.Button(buttonRect, string.Empty, lvltextur) && !isLocked)
         {
+            isLoadingLevel = true;
             StartCoroutine(Load());
             // LoadLevel only switches scenes at the end of the frame, so the "level" key written
             // below is still saved before the next scene reads it.

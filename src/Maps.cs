@@ -174,7 +174,7 @@ public class Maps : UnityEngine.MonoBehaviour
             UnityEngine.GUI.Box(new UnityEngine.Rect(w * 0.41f, h * 0.60f, w * mLevelWidth, h * mLevelHeight), string.Empty, mLevel5Style);
             UnityEngine.GUI.Box(new UnityEngine.Rect(w * 0.41f, h * 0.60f, w * mLockWidth, h * mLockHeight), string.Empty, mLockStyle);
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(w * 0.40f, h * 0.60f, w * mLevelWidth, h * mLevelHeight), string.Empty, mLevel5Style))
+        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(w * 0.41f, h * 0.60f, w * mLevelWidth, h * mLevelHeight), string.Empty, mLevel5Style))
         {
             if (highest_level_achieved >= 5)
             {

@@ -62,6 +62,7 @@ public class LevelsMenuTests
         Assert.Equal(new[] { "Handheld.SetActivityIndicatorStyle Large", "Handheld.StartActivityIndicator", "LoadLevel 1" },
             lines.SkipWhile(l => !l.EndsWith("clicked")).Skip(1).Take(3));
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
+        Assert.Contains("DrawTexture (960, 612, 240, 43) loading", Frames.Play(menu, "wait:0"));
     }
 
     [Fact]

@@ -29,6 +29,9 @@ public class MapsTests
             lines.Select(l => l.Split(' ')[0] + " " + l.Split(' ').Last()));
         var lockedFive = Frames.RectOf(lines[7]);
         Assert.Equal(lockedFive, Frames.RectOf(lines[8]));
+
+        lines = Frames.Play(Open("HighestLevelAchieved=5"), "wait:0");
+        Assert.Equal("Button " + lockedFive + " map5", lines[7]);
     }
 
     [Fact]
