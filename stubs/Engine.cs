@@ -16,7 +16,7 @@ namespace UnityEngine
 
         static readonly List<(IEnumerator routine, int frame)> coroutines = new List<(IEnumerator, int)>();
 
-        public static void Say(string line) => Record.Add(line);
+        internal static void Say(string line) => Record.Add(line);
 
         public static void Reset()
         {

@@ -16,7 +16,7 @@ public class MapsTests
         Assert.Equal("map6", maps.mLevel6Style.normal.background.name);
         Assert.Equal("click", maps.clicksound.name);
 
-        Open("MusicOn=1");
+        Open("MusicOn=False");
         Assert.Equal(new[] { "AudioListener.pause = True" }, Engine.Record);
     }
 
