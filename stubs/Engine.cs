@@ -8,7 +8,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static readonly List<string> Record = new List<string>();
-        public static readonly List<GameObject> Objects = new List<GameObject>();
+        internal static readonly List<GameObject> Objects = new List<GameObject>();
         public static float time;
         public static int frame;
         public static (float x, float y)? click;
