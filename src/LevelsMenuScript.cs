@@ -180,7 +180,7 @@ public class LevelsMenuScript : MonoBehaviour
             createLevelItem(8, GetWidth(430), GetHeight(300), GetWidth(220), GetHeight(120), level8Texture);
         }
         if (GUI.Button(new Rect(GetWidth(40), GetHeight(350), GetWidth(60), GetHeight(70)), string.Empty, backButtonStyle))
-            Application.LoadLevel("main manu");
+            Application.LoadLevel("MainMenu");
 
     }
 

@@ -69,7 +69,7 @@ public class LevelsMenuTests
     public void BackButtonAndEscapeLeaveTheMenu()
     {
         var menu = Open();
-        Assert.Contains("LoadLevel \"main manu\"", Frames.Play(menu, "click:100,550"));
+        Assert.Contains("LoadLevel \"MainMenu\"", Frames.Play(menu, "click:100,550"));
         Assert.Contains("LoadLevel \"MainMenu\"", Frames.Play(menu, "key:Escape"));
     }
 
