@@ -298,7 +298,7 @@ public class LevelsMenuScript : MonoBehaviour
         // Integer division truncates the percentage. For example, 150 gives 31 percent, so on a
         // 720-pixel-high screen the result is 223 instead of 225.
         int h = (value * 100) / 480;
-        return UnityScript.Lang.UnityBuiltins.parseInt(Screen.height * h / 100);
+        return Screen.height * h / 100;
     }
     /// <summary>
     /// Unlike GetHeight, this keeps a fractional percentage. For example, 190 gives 23.75 percent,
@@ -307,7 +307,7 @@ public class LevelsMenuScript : MonoBehaviour
     public virtual int GetWidth(float value)
     {
         float w = (value * 100) / 800;
-        return UnityScript.Lang.UnityBuiltins.parseInt(Screen.width * w / 100);
+        return (int)(Screen.width * w / 100);
     }
     public virtual IEnumerator Load()
     {

@@ -102,12 +102,3 @@ namespace UnityEngine
         public static void StopActivityIndicator() => Engine.Say("Handheld.StopActivityIndicator");
     }
 }
-
-namespace UnityScript.Lang
-{
-    public static class UnityBuiltins
-    {
-        /// <summary>The whole number of the value, truncated.</summary>
-        public static int parseInt(double value) => (int)value;
-    }
-}
