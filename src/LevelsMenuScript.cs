@@ -188,7 +188,7 @@ public class LevelsMenuScript : MonoBehaviour
     /// Coordinates are already in screen pixels, so callers must scale them with GetWidth and
     /// GetHeight first.
     /// </summary>
-    public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle lvltextur)
+    public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle levelTexture)
     {
         // A level with no saved score reads 0, which shows no stars.
         int level_score = PlayerPrefs.GetInt(("level" + level));
@@ -201,7 +201,7 @@ public class LevelsMenuScript : MonoBehaviour
 
         // The click is tested before the lock check, so a locked button still consumes the click
         // but does nothing.
-        if (GUI.Button(buttonRect, string.Empty, lvltextur) && !isLocked)
+        if (GUI.Button(buttonRect, string.Empty, levelTexture) && !isLocked)
         {
             isLoadingLevel = true;
             StartCoroutine(Load());
