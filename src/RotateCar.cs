@@ -16,7 +16,7 @@ public class RotateCar : UnityEngine.MonoBehaviour
     {
         // Turns 0.1 degrees per physics step; at the default 0.02 s step that is 5 degrees a
         // second.
-        transform.Rotate(UnityEngine.Vector3.up, 0.1f);
+        transform.Rotate(UnityEngine.Vector3.up, direction);
     }
 
     public virtual void Main()
