@@ -191,9 +191,9 @@ public class LevelsMenuScript : MonoBehaviour
     public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle levelTexture)
     {
         // A level with no saved score reads 0, which shows no stars.
-        int level_score = PlayerPrefs.GetInt(("level" + level));
+        int level_score = PlayerPrefs.GetInt("level" + level);
         bool isLocked;
-        if (PlayerPrefs.GetInt(("LockedLevel" + level)) == 0)
+        if (PlayerPrefs.GetInt("LockedLevel" + level) == 0)
             isLocked = true;
         else
             isLocked = false;
@@ -290,7 +290,7 @@ public class LevelsMenuScript : MonoBehaviour
 
         // Font size scales with the shorter screen side. For example, with 720 pixels and a ratio
         // of 15, the size is 48.
-        return ((int)(Mathf.Min(Screen.width, Screen.height) / Ratio));
+        return (int)(Mathf.Min(Screen.width, Screen.height) / Ratio);
     }
     public virtual int GetHeight(int value)
     {
